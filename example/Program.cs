@@ -106,8 +106,9 @@ public static class Program
         Console.WriteLine(Schermo());
         for (string riga; (riga = Console.ReadLine()) != null;)
         {
-            if (int.TryParse(riga, out int n) && n >= 1 && n <= Bottoni().Count)
-                Bottoni()[n - 1].click();
+            var bottoni = Bottoni();
+            if (int.TryParse(riga, out int n) && n >= 1 && n <= bottoni.Count)
+                bottoni[n - 1].click();
             else if (riga.Trim() != "")
             {
                 Console.WriteLine("Type a shown button's number, or an empty line to wait one second.");
