@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of ../shared/JOBS.md, played through the example's scenes and buttons, with a
+// The game's jobs, played through the example's scenes and buttons, with a
 // temporary prefs file.
 public class GiocoTests : System.IDisposable
 {
@@ -101,7 +101,7 @@ public class GiocoTests : System.IDisposable
     }
 
     [Fact]
-    public void VinciNascondeIlBottoneEGeneraSempre_piuSpesso()
+    public void VinciNascondeIlBottoneEGeneraSemprePiuSpesso()
     {
         Avvia("Gioco", "English");
         var canvas = Object.FindObjectOfType<Canvas>().transform;
